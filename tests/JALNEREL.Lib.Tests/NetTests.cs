@@ -217,10 +217,11 @@ namespace JALNEREL.Lib.Tests
         [Fact]
         public void DownloadFileWritesBodyAndResumesFromPartialFile()
         {
-            string range = null;
+            string range = null, request = null;
             using (var server = new LocalServer(c =>
             {
                 range = c.Request.Headers["Range"];
+                request = c.Request.HttpMethod + " " + c.Request.Url.AbsolutePath + " " + LocalServer.ReadBody(c.Request);
                 int from = range == null ? 0 : int.Parse(range.Substring(6).TrimEnd('-'));
                 if (range != null) c.Response.StatusCode = 206;
                 c.Response.ContentType = "image/png";
@@ -238,10 +239,12 @@ namespace JALNEREL.Lib.Tests
                     Assert.Equal(Payload.Length, lastTotal);
                     Assert.Equal(Payload.Length, lastDone);
                     Assert.Null(range);
+                    Assert.Equal("GET /img ", request);
 
                     File.WriteAllBytes(file, Payload.Take(4000).ToArray());
-                    client.DownloadFile(server.Url + "img", file, false);
+                    client.DownloadFile(server.Url + "img?id=5", file, false);
                     Assert.Equal("bytes=4000-", range);
+                    Assert.Equal("POST /img id=5", request);
                     Assert.Equal(Payload, File.ReadAllBytes(file));
                 }
                 finally { File.Delete(file); }

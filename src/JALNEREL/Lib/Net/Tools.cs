@@ -933,6 +933,19 @@ namespace JALNEREL.Lib.Net
                 // says.
                 request.AllowAutoRedirect = true;
 
+                // To resume, a partial file makes a Range header request bytes from its current
+                // length, and the stream moves to the end so new data is appended. For example, a
+                // 4000-byte file requests bytes from 4000 on and writes from offset 4000. The file
+                // was just opened at position 0, so seeking Length from Current lands at the end.
+                if (!bOverride)
+                {
+                    if (outfs.Length > 0)
+                    {
+                        request.AddRange(Convert.ToInt32(outfs.Length));
+                        outfs.Seek(outfs.Length, SeekOrigin.Current);//移动到文件尾部
+                    }
+                }
+
                 if (!string.IsNullOrEmpty(postData))
                 {
                     request.Method = "POST";
@@ -948,19 +961,6 @@ namespace JALNEREL.Lib.Net
                 else
                 {
                     request.Method = "GET";
-                }
-
-                // To resume, a partial file makes a Range header request bytes from its current
-                // length, and the stream moves to the end so new data is appended. For example, a
-                // 4000-byte file requests bytes from 4000 on and writes from offset 4000. The file
-                // was just opened at position 0, so seeking Length from Current lands at the end.
-                if (!bOverride)
-                {
-                    if (outfs.Length > 0)
-                    {
-                        request.AddRange(Convert.ToInt32(outfs.Length));
-                        outfs.Seek(outfs.Length, SeekOrigin.Current);//移动到文件尾部
-                    }
                 }
 
                 try
