@@ -12,16 +12,9 @@
 
 #define INFO_SIZE 64
 
-/* Reads the first line of a file into out without surrounding blanks; returns its length. */
-static size_t read_first_line(const char *path, char *out, size_t size)
+/* Copies s without surrounding blanks into out, at most size - 1 bytes; returns the length. */
+static size_t trim_copy(const char *s, char *out, size_t size)
 {
-    char line[256] = "";
-    FILE *f = fopen(path, "r");
-    out[0] = 0;
-    if (!f) return 0;
-    if (!fgets(line, sizeof line, f)) line[0] = 0;
-    fclose(f);
-    char *s = line;
     while (isspace((unsigned char)*s)) s++;
     size_t len = strlen(s);
     while (len > 0 && isspace((unsigned char)s[len - 1])) len--;
@@ -29,6 +22,18 @@ static size_t read_first_line(const char *path, char *out, size_t size)
     memcpy(out, s, len);
     out[len] = 0;
     return len;
+}
+
+/* Reads the first line of a file into out without surrounding blanks; returns its length. */
+static size_t read_first_line(const char *path, char *out, size_t size)
+{
+    char line[256] = "";
+    FILE *f = fopen(path, "r");
+    if (f) {
+        if (!fgets(line, sizeof line, f)) line[0] = 0;
+        fclose(f);
+    }
+    return trim_copy(line, out, size);
 }
 
 /* The entries of a folder sorted by name; free with free_names. */
@@ -75,13 +80,7 @@ void GetCPUInfo(char **info)
         while (!out[0] && fgets(line, sizeof line, f)) {
             char *colon = strchr(line, ':');
             if (!colon || strncmp(line, fields[k], strlen(fields[k])) != 0) continue;
-            char *value = colon + 1;
-            while (isspace((unsigned char)*value)) value++;
-            size_t len = strlen(value);
-            while (len > 0 && isspace((unsigned char)value[len - 1])) len--;
-            if (len > INFO_SIZE - 1) len = INFO_SIZE - 1;
-            memcpy(out, value, len);
-            out[len] = 0;
+            trim_copy(colon + 1, out, INFO_SIZE);
         }
         fclose(f);
     }
