@@ -146,6 +146,8 @@ namespace JALNEREL.Lib.Tests
                 Assert.Equal("application/x-www-form-urlencoded|a=1&b=2", seen);
                 client.DownloadHtml(server.Url, "{\"a\":1}");
                 Assert.Equal("application/json;charset=utf-8|{\"a\":1}", seen);
+                client.DownloadHtml(server.Url, "{\"name\":\"张三\"}");
+                Assert.Equal("application/json;charset=utf-8|{\"name\":\"张三\"}", seen);
                 client.DownloadHtml(server.Url, "<?xml version=\"1.0\"?><a/>");
                 Assert.Equal("text/xml;charset=GBK|<?xml version=\"1.0\"?><a/>", seen);
                 string multipart = "-----------------------------B1\r\nContent-Disposition: form-data; name=\"x\"\r\n\r\n1\r\n-----------------------------B1--\r\n";

@@ -784,8 +784,8 @@ namespace JALNEREL.Lib.Net
                             if (postData.StartsWith("{\""))
                             {
                                 request.ContentType = "application/json;charset=utf-8";
-                                // JSON bodies are encoded with RequestEncoding.
-                                postBytes = this.RequestEncoding.GetBytes(postData);
+                                // JSON bodies are encoded as UTF-8, as the content type declares.
+                                postBytes = Encoding.UTF8.GetBytes(postData);
                             }
                             else
                             {
