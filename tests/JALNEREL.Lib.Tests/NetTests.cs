@@ -224,8 +224,9 @@ namespace JALNEREL.Lib.Tests
             {
                 range = c.Request.Headers["Range"];
                 request = c.Request.HttpMethod + " " + c.Request.Url.AbsolutePath + " " + LocalServer.ReadBody(c.Request);
-                int from = range == null ? 0 : int.Parse(range.Substring(6).TrimEnd('-'));
-                if (range != null) c.Response.StatusCode = 206;
+                // /full ignores Range and answers 200 with the whole body.
+                int from = range == null || c.Request.Url.AbsolutePath == "/full" ? 0 : int.Parse(range.Substring(6).TrimEnd('-'));
+                if (from > 0) c.Response.StatusCode = 206;
                 c.Response.ContentType = "image/png";
                 LocalServer.Send(c.Response, Payload.Skip(from).ToArray());
             }))
@@ -247,6 +248,11 @@ namespace JALNEREL.Lib.Tests
                     client.DownloadFile(server.Url + "img?id=5", file, false);
                     Assert.Equal("bytes=4000-", range);
                     Assert.Equal("POST /img id=5", request);
+                    Assert.Equal(Payload, File.ReadAllBytes(file));
+
+                    File.WriteAllBytes(file, Payload.Take(4000).ToArray());
+                    client.DownloadFile(server.Url + "full", "", file, false);
+                    Assert.Equal("bytes=4000-", range);
                     Assert.Equal(Payload, File.ReadAllBytes(file));
                 }
                 finally { File.Delete(file); }

@@ -986,6 +986,12 @@ namespace JALNEREL.Lib.Net
                 int n = 0;
                 AnalyzeCookies(response.Headers.Get("Set-Cookie"));
                 this.StatusCode = response.StatusCode;
+                // A server that ignores Range answers with the whole body instead of 206, so the
+                // partial file is emptied and written again from the start.
+                if (outfs.Position > 0 && this.StatusCode != HttpStatusCode.PartialContent)
+                {
+                    outfs.SetLength(0);
+                }
 
                 var rsReceive = response.GetResponseStream();
                 // With a Range request, this Content-Length counts only the remaining bytes, while
