@@ -426,13 +426,14 @@ namespace JALNEREL.Lib.Net
                 {
                     continue;
                 }
-                // The domain, expires and path attributes are recognised by prefix, ignoring case
-                // and surrounding spaces.
-                if (cookie.Trim().ToLower().IndexOf("domain=") == 0 || cookie.Trim().ToLower().IndexOf("expires=") == 0 || cookie.Trim().ToLower().IndexOf("path=") == 0) continue;
+                // The domain, expires, path, max-age, samesite and version attributes are
+                // recognised by prefix, ignoring case and surrounding spaces.
+                if (cookie.Trim().ToLower().IndexOf("domain=") == 0 || cookie.Trim().ToLower().IndexOf("expires=") == 0 || cookie.Trim().ToLower().IndexOf("path=") == 0
+                    || cookie.Trim().ToLower().IndexOf("max-age=") == 0 || cookie.Trim().ToLower().IndexOf("samesite=") == 0 || cookie.Trim().ToLower().IndexOf("version=") == 0) continue;
                 // Splits at the first '=', so values may contain '='. For example, a=b=c gives
-                // name a and value b=c.
+                // name a and value b=c. The name is trimmed of the space left after a ',' or ';'.
                 int x = cookie.IndexOf("=");
-                String cookieName = cookie.Substring(0, x);
+                String cookieName = cookie.Substring(0, x).Trim();
                 String cookieValue = cookie.Substring(x + 1, cookie.Length - x - 1);
 
                 // An empty value never overwrites a cookie already held, but a new name with an
