@@ -6,6 +6,7 @@
  */
 #include <ctype.h>
 #include <malloc.h>
+#include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -165,7 +166,7 @@ int GetCurrentProcess(void)
     return -1;
 }
 
-int SetProcessWorkingSetSize(int process, unsigned int minimum, unsigned int maximum)
+int SetProcessWorkingSetSize(intptr_t process, size_t minimum, size_t maximum)
 {
     (void)process; (void)minimum; (void)maximum;
     malloc_trim(0);

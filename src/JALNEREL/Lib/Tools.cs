@@ -28,7 +28,7 @@ namespace JALNEREL.Lib
         /// directly.
         /// </summary>
         [DllImport("kernel32.dll")]
-        public static extern int SetProcessWorkingSetSize(int hProcess, uint dwMinimumWorkingSetSize, uint dwMaximumWorkingSetSize);
+        public static extern int SetProcessWorkingSetSize(IntPtr hProcess, IntPtr dwMinimumWorkingSetSize, IntPtr dwMaximumWorkingSetSize);
 
         [DllImport("kernel32.dll")]
         public static extern int GetCurrentProcess();
@@ -121,10 +121,11 @@ namespace JALNEREL.Lib
             // The trim runs only on NT-family Windows and is skipped on other platforms.
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
-                // GetCurrentProcess returns a pseudo-handle for this process, which needs no
-                // closing.
+                // GetCurrentProcess returns a pseudo-handle (-1) for this process, which needs no
+                // closing. The handle and both sizes are passed pointer-sized, so -1 stays -1 in a
+                // 64-bit process and the working set is trimmed as far as it can be.
                 int MAINHANDLE = GetCurrentProcess();
-                SetProcessWorkingSetSize(MAINHANDLE, 0xFFFFFFFF, 0xFFFFFFFF);
+                SetProcessWorkingSetSize((IntPtr)MAINHANDLE, (IntPtr)(-1), (IntPtr)(-1));
             }
         }
         #endregion
