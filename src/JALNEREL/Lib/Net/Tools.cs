@@ -234,8 +234,8 @@ namespace JALNEREL.Lib.Net
     public class HttpClient : IDisposable
     {
         /// <summary>
-        /// Used only to turn multipart and JSON post bodies into bytes in DownloadHtml, and fixed
-        /// to GB2312.
+        /// Used only to turn multipart post bodies into bytes in DownloadHtml, and fixed to
+        /// GB2312.
         /// </summary>
         System.Text.Encoding RequestEncoding = System.Text.Encoding.GetEncoding("gb2312");
 
