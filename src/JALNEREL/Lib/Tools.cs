@@ -56,7 +56,7 @@ namespace JALNEREL.Lib
         {
             // Blocks until the user closes the box. A null owner is allowed and shows the box with
             // no parent form.
-            MessageBox.Show(owner, text, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information); ;
+            MessageBox.Show(owner, text, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         public static void ShowWarning(IWin32Window owner, string Text)
@@ -106,7 +106,7 @@ namespace JALNEREL.Lib
             // Uses a 255-character buffer, so longer values come back cut to fit. A missing
             // section, key or file returns the empty default.
             System.Text.StringBuilder temp = new System.Text.StringBuilder(255);
-            int i = GetPrivateProfileString(Section, Key, "", temp, 255, IniPath);
+            GetPrivateProfileString(Section, Key, "", temp, 255, IniPath);
             return temp.ToString();
         }
         #endregion
@@ -124,8 +124,7 @@ namespace JALNEREL.Lib
                 // GetCurrentProcess returns a pseudo-handle (-1) for this process, which needs no
                 // closing. The handle and both sizes are passed pointer-sized, so -1 stays -1 in a
                 // 64-bit process and the working set is trimmed as far as it can be.
-                int MAINHANDLE = GetCurrentProcess();
-                SetProcessWorkingSetSize((IntPtr)MAINHANDLE, (IntPtr)(-1), (IntPtr)(-1));
+                SetProcessWorkingSetSize((IntPtr)GetCurrentProcess(), (IntPtr)(-1), (IntPtr)(-1));
             }
         }
         #endregion
