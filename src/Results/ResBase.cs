@@ -39,9 +39,7 @@ namespace JALNEREL.Lib.Model.Results
                 if (!s.StartsWith("{") && !s.StartsWith("["))
                     s = SecureTool.AESDecrypt(s, "YOUR_AES_KEY");
 
-                var obj = JsonConvert.DeserializeObject<T>(s);
-
-                return obj;
+                return JsonConvert.DeserializeObject<T>(s);
             }
             catch
             {

@@ -91,7 +91,7 @@ namespace JALNEREL.Lib.Net
             FormDatas.Add(bytValue);
             // If the file does not exist, the part is still added, with its headers and an empty
             // body.
-            if (System.IO.File.Exists(value) == true)
+            if (System.IO.File.Exists(value))
             {
                 byte[] bytes;
                 var fs = new System.IO.FileStream(value, System.IO.FileMode.Open, System.IO.FileAccess.Read);
@@ -115,8 +115,7 @@ namespace JALNEREL.Lib.Net
         public void AddFile(string fieldName, string fileName, byte[] fileContent)
         {
             // The content type is guessed from the file name's extension, as in the path overload.
-            string type = GetFileContentType(fileName);
-            AddFile(fieldName, fileName, fileContent, type);
+            AddFile(fieldName, fileName, fileContent, GetFileContentType(fileName));
         }
 
         /// <summary>
@@ -655,9 +654,7 @@ namespace JALNEREL.Lib.Net
                     }
                 }
                 // The body of a redirect response is still read and returned.
-                string html = AnalyzeBody(response);
-
-                return html;
+                return AnalyzeBody(response);
             }
             catch (WebException ex)
             {
@@ -838,9 +835,7 @@ namespace JALNEREL.Lib.Net
                 }
 
                 //get response html
-                string html = AnalyzeBody(response);
-
-                return html;
+                return AnalyzeBody(response);
             }
             catch (WebException webEx)
             {
