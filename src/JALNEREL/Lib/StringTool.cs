@@ -1,6 +1,6 @@
 /*
- * String helpers for the HTTP tools. HttpClient.DownloadHtml calls GetAbsoluteURL to turn a
- * relative redirect target into an absolute URL.
+ * String helpers for the HTTP tools. HttpClient.DownloadHtml and UploadFile call GetAbsoluteURL to
+ * turn a relative redirect target into an absolute URL.
  */
 using System;
 

@@ -648,8 +648,7 @@ namespace JALNEREL.Lib.Net
                         }
                         else
                         {
-                            var urlLocate = new System.Uri(new Uri(url), this.Location);
-                            this.Location = urlLocate.AbsoluteUri;
+                            this.Location = StringTool.GetAbsoluteURL(url, this.Location);
                         }
                     }
                 }
@@ -815,8 +814,7 @@ namespace JALNEREL.Lib.Net
                     return string.Empty;
                 }
 
-                // Redirects are handled as in UploadFile, except relative targets go to
-                // StringTool.GetAbsoluteURL with the request URL as the base.
+                // Redirects are handled as in UploadFile.
                 if ((int)this.StatusCode / 100 == 3)
                 {
                     this.Location = response.Headers["Location"];
